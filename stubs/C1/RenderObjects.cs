@@ -86,18 +86,12 @@ namespace C1.C1Preview
         /// <summary>The length in points (1/72 inch).</summary>
         internal readonly double Points;
 
-        /// <summary>A length such as "2mm"; mm, cm, in and pt are known.</summary>
+        /// <summary>A length in millimetres, such as "2mm".</summary>
         public Unit(string value)
         {
-            double number = double.Parse(value.Substring(0, value.Length - 2), CultureInfo.InvariantCulture);
-            switch (value.Substring(value.Length - 2))
-            {
-                case "mm": Points = number * 72 / 25.4; break;
-                case "cm": Points = number * 72 / 2.54; break;
-                case "in": Points = number * 72; break;
-                case "pt": Points = number; break;
-                default: throw new FormatException("Unknown unit: " + value);
-            }
+            if (!value.EndsWith("mm"))
+                throw new FormatException("Unknown unit: " + value);
+            Points = double.Parse(value.Substring(0, value.Length - 2), CultureInfo.InvariantCulture) * 72 / 25.4;
         }
     }
 
