@@ -69,8 +69,10 @@ namespace LicensesValidation_WPF
             // if the file is not there.
             String image_url = "1.jpg";
             RenderImage image = new RenderImage();
-            image.Image = System.Drawing.Image.FromFile(image_url);
-            GeneratePreview(image, false);
+            // The preview is done with the image once GeneratePreview returns, so dispose it then
+            // to release the file.
+            using (image.Image = System.Drawing.Image.FromFile(image_url))
+                GeneratePreview(image, false);
         }
 
         private void GenerateHeader(C1PrintDocument printDocument)
